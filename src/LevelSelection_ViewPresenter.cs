@@ -10,7 +10,7 @@ public class LevelSelection_ViewPresenter : MonoBehaviour
 
     public GameObject Level_Locked_Panel;
 
-    public LevelObjectivePanel_ViewPresenter Objective_Panel;
+    public ObjectivePanel_ViewPresenter Objective_Panel;
 
     public  Transform _sampleCanvasPosition;
 

@@ -40,8 +40,7 @@ public class ScoreUpdate : MonoBehaviour
     /** Starts the coroutine **/
     void Count(int target)
     {
-        // The argument is ignored; the count always runs up to 1010.
-        StartCoroutine("CountTo", 1010);
+        StartCoroutine("CountTo", target);
     }
 
     /// <summary>
@@ -64,8 +63,11 @@ public class ScoreUpdate : MonoBehaviour
             yield return null;
             timer += Time.deltaTime;
         }
-        // The text fields are not refreshed here, so they can show a value just below the target.
+        // The texts end on the final values, not the last frame's.
         score = target;
+        distance = targetDistance;
+        ScoreText.text = score.ToString();
+        DistanceText.text = distance.ToString() + " m.";
 
 
     }

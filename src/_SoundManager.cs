@@ -3,7 +3,7 @@ using UnityEngine;
 /// The level pass and fail events are subscribed while enabled and released on disable, so
 /// destroyed instances leave no handlers behind.
 /// </summary>
-public class _SoundManager : MonoBehaviour
+public class _SoundManager : MonoBehaviour, IPausable
 {
     public static _SoundManager Instance;
 
@@ -29,12 +29,14 @@ public class _SoundManager : MonoBehaviour
     {
         _EventManager.OnLevelPassed += Play_LevelComplete_Sound;
         _EventManager.OnLevelFailed += Play_LevelFailed_Sound;
+        _PauseManager.Instance.AddToPause(this);
     }
 
     void OnDisable()
     {
         _EventManager.OnLevelPassed -= Play_LevelComplete_Sound;
         _EventManager.OnLevelFailed -= Play_LevelFailed_Sound;
+        _PauseManager.Instance.RemoveFromPause(this);
     }
 
     public void Play_ButtonClick_Sound()
@@ -42,14 +44,22 @@ public class _SoundManager : MonoBehaviour
         _audioSource.PlayOneShot(_buttonClickSound);
     }
 
-    /// <summary>
-    /// These handlers are empty, so the pass and fail events currently play no sound.
-    /// </summary>
     void Play_LevelComplete_Sound()
     {
+        _audioSource.PlayOneShot(_levelCompleteSound);
     }
     void Play_LevelFailed_Sound()
     {
+        _audioSource.PlayOneShot(_levelFailSound);
+    }
+
+    public void OnGamePause()
+    {
+        Pause_Resume_GameplaySounds(true);
+    }
+    public void OnGameResume()
+    {
+        Pause_Resume_GameplaySounds(false);
     }
 
     public void Play_Gameplay_Sound()

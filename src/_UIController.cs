@@ -3,6 +3,7 @@ using GameAnalyticsSDK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using _CustomUtilities;
 
 /// <summary>
 /// Drives the end-of-level, pause, objective and rate-us panels along with the ad breaks, the
@@ -104,6 +105,7 @@ public class _UIController : MonoBehaviour
     {
         // Grants at least one minute, so a run that failed on time does not end again at once.
         if (gameplayController.minutes <= 0) { gameplayController.minutes++; }
+        gameplayController.timeController = true;
         Vector3 tempSpeed = rpm.GetComponent<Rigidbody>().velocity;
         rpm.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
         Vector3 tempPosition = rpm.resetPosition.transform.position;
@@ -141,16 +143,15 @@ public class _UIController : MonoBehaviour
         // finished level of either kind.
         PersistentSingleton<_EventManager>.Instance._winCounter++; // Rating us
 
-        // Unlocks by setting the value, so replaying an earlier level can lower LevelsUnlocked.
-        _DataManager.Instance.LevelsUnlocked = _DataManager.Instance.CurrentLevelNo + 1;        
+        // Unlocks the next level; replaying an earlier level never lowers LevelsUnlocked.
+        _DataManager.Instance.LevelsUnlocked = Mathf.Max(_DataManager.Instance.LevelsUnlocked, _DataManager.Instance.CurrentLevelNo + 1);        
         
         if (PersistentSingleton<_EventManager>.Instance._winCounter >= 3)
         {
             FailPass = true;
             Debug.Log("PASSED IN :" + PersistentSingleton<_EventManager>.Instance._winCounter);
             PersistentSingleton<_EventManager>.Instance._winCounter = 0;
-            // The early return skips rewards here; Rateus_Panel_Away shows only the pass panel,
-            // without the coins.
+            // The rewards wait for the prompt: Rateus_Panel_Away runs the pass functionality.
             rateUsPanel.SetActive(true);
             return;
         }
@@ -161,8 +162,8 @@ public class _UIController : MonoBehaviour
         Time.timeScale = 1;
         rateUsPanel.SetActive(false);
         if (PlayerPrefs.GetInt("Music") == 0) { AudioManager.instance.PlayButtonSound(); }
-        if (!FailPass) { levelFailPanel.SetActive(true); }
-        else if (FailPass) { levelPassPanel.SetActive(true); }
+        if (!FailPass) { Level_Failed_Functionality(); }
+        else if (FailPass) { Level_Pass_Functionality(); }
     }
     public void Level_Pass_Functionality()
     {
@@ -171,27 +172,26 @@ public class _UIController : MonoBehaviour
         // levelTimer is split into minutes and seconds, so 125 shows as 02:05.
         levelActualTime.text = (gameplayController.levelTimer / 60).ToString("00") + ":" + (gameplayController.levelTimer % 60).ToString("00");
         levelCompleteTime.text = gameplayController.spentMinutes.ToString("00") + ":" + gameplayController.spentSeconds.ToString("00");
-        // The checks run in sequence and later ones overwrite earlier ones: under 1 minute gives
-        // 2000 coins and 3 stars, 1 minute gives 1500, 2 or more gives 800. Each block that runs
-        // also adds to CoinsController, so a 2-minute run adds 1500 + 800.
+        // One tier applies: under 1 minute gives 2000 coins and 3 stars, 1 minute gives 1500, 2 or
+        // more gives 800, added to Coins and to CoinsController.
         if (gameplayController.spentMinutes < 1)
         {
             rewardedCoins.text = "2000";
-            _DataManager.Instance.Coins = 2000;
+            _DataManager.Instance.Coins += 2000;
             filledStar.fillAmount = 1;
             PlayerPrefs.SetInt("CoinsController", PlayerPrefs.GetInt("CoinsController") + 2000);
         }
-        if (gameplayController.spentMinutes >= 1)
+        else if (gameplayController.spentMinutes < 2)
         {
-            _DataManager.Instance.Coins = 1500;
+            _DataManager.Instance.Coins += 1500;
             rewardedCoins.text = "1500";
             filledStar.fillAmount = 0.67f;
             PlayerPrefs.SetInt("CoinsController", PlayerPrefs.GetInt("CoinsController") + 1500);
         }
-        if (gameplayController.spentMinutes >= 2)
+        else
         {
             rewardedCoins.text = "800";
-            _DataManager.Instance.Coins = 800;
+            _DataManager.Instance.Coins += 800;
             filledStar.fillAmount = 0.33f;
             PlayerPrefs.SetInt("CoinsController", PlayerPrefs.GetInt("CoinsController") + 800);
         }
@@ -205,6 +205,7 @@ public class _UIController : MonoBehaviour
             }
         _audioSource = FindObjectsOfType<AudioSource>();
         for (int i = 0; i < _audioSource.Length; i++) { _audioSource[i].mute = true; }
+        PassScoreAnimateScript.enabled = true;
         // The delay gives the panel and its tweens time to appear before the game freezes.
         Invoke("TimeScaleMethod", 1.3f);
         GameAnalytics.NewDesignEvent("Level Pass");
@@ -218,8 +219,7 @@ public class _UIController : MonoBehaviour
         if (PersistentSingleton<_EventManager>.Instance._winCounter >= 3)
         {
             PersistentSingleton<_EventManager>.Instance._winCounter = 0;
-            // Level_Failed_Functionality is skipped here; closing the prompt shows the fail panel
-            // without the 250 coins.
+            // The rewards wait for the prompt: Rateus_Panel_Away runs the fail functionality.
             rateUsPanel.SetActive(true);
             return;
         }
@@ -227,8 +227,7 @@ public class _UIController : MonoBehaviour
     }
     void Level_Failed_Functionality()
     {
-        // Fail rewards add 250 coins while pass rewards assign them, and HighScore is assigned a
-        // fixed 250.
+        // Fail rewards add 250 coins, and HighScore is assigned a fixed 250.
         _DataManager.Instance.Coins += 250;
         levelFailPanel.SetActive(true);
         FailScoreAnimateScript.enabled = true;
@@ -280,6 +279,7 @@ public class _UIController : MonoBehaviour
             _GameManager.Instance.currentGameState = eGameState.GamePause;
             if (PlayerPrefs.GetInt("Music") == 0) { AudioManager.instance.PlayButtonSound(); }
             siren.GetComponent<AudioSource>().enabled = false;
+            _PauseManager.Instance.Pause();
             // The pause freeze is delayed so the button sound and panel can play first; a resume
             // within 1.3 s cancels it.
             Invoke("TimeScaleMethod", 1.3f);
@@ -288,6 +288,7 @@ public class _UIController : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Music") == 0) { AudioManager.instance.PlayButtonSound(); }
             CancelInvoke("TimeScaleMethod");
+            _PauseManager.Instance.Resume();
             _GameManager.Instance.currentGameState = eGameState.Gameplay;
             _audioSource = FindObjectsOfType<AudioSource>();
             for (int i = 0; i < _audioSource.Length; i++) { _audioSource[i].mute = false; }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using _CustomUtilities;
 
 /// <summary>
 /// Drives one parking level: activates the chosen level and car, moves the car to that level's
@@ -110,7 +111,7 @@ public class gameplayController : MonoBehaviour {
         ManageLevels();
         ManageCars();
         // Timer ticks do nothing while timeController is false, so the countdown stays frozen
-        // until something sets it true.
+        // until StartTimer sets it true.
         timeController = false;
         // The countdown starts six seconds after the level loads.
         Invoke("waitt", 6);
@@ -266,7 +267,8 @@ public class gameplayController : MonoBehaviour {
             }
             else
             {
-                // This fires again every second while the repeat is still scheduled.
+                // Stops the countdown first, so a time out fails the level once.
+                timeController = false;
                 _EventManager.OnLevelFailed.Invoke();
             }
         }
@@ -279,6 +281,7 @@ public class gameplayController : MonoBehaviour {
         minutes = (int)(levelTimer / 60);
         seconds = (int)(levelTimer % 60);
         TimerText.text = minutes.ToString("00") + ":" + seconds.ToString("00");
+        timeController = true;
         InvokeRepeating("Timer", 0, 1);
     }
 

@@ -16,14 +16,14 @@ public class ratursScript : MonoBehaviour
     }
 	public void RateUs(int value)
 	{
-		// Stars above the chosen index get the empty sprite, while stars at or below it keep their
-		// current sprite.
+		// Stars above the chosen index get the empty sprite, and stars at or below it the filled one.
 		for (int i = 0; i < Stars.Length ; i++)
 		{
 			if(i>value)
 	        {
                 Stars[i].GetComponent<Image>().sprite = star;
 	        }
+            else { Stars[i].GetComponent<Image>().sprite = FilledStar; }
             Message.gameObject.SetActive(true);
             // Started once per star, so the message hides 2 s after the first coroutine finishes.
             StartCoroutine("Fade");

@@ -1,0 +1,9 @@
+public enum EaseType
+{
+    None, EaseInQuad, EaseOutQuad
+}
+
+public enum TweenType
+{
+    Once, Loop, PingPong
+}

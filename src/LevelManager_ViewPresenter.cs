@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelManager_ViewPresenter : MonoBehaviour
+{
+    public GameObject[] levels;
+}

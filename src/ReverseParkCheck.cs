@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ReverseParkCheck : MonoBehaviour
+{
+    public static int Score, TargetScore;
+}
