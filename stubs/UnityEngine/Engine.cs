@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static int frame;
         public static bool quitRequested;
         public static string activeScene;
+        public static int scenesLoaded;
 
         public static void RegisterScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
         public static void UsePrefsFile(string path) { PlayerPrefs.Load(path); }
@@ -36,6 +37,7 @@ namespace UnityEngine
             if (index < 0) { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings"); return; }
             foreach (var go in roots.ToArray()) if (!go.m_Keep) Destroy(go);
             activeScene = name;
+            scenesLoaded++;
             building = true;
             try { scenes[index].Value(); } finally { building = false; }
             foreach (var go in roots.ToArray()) if (go.activeInHierarchy) Activate(go);
