@@ -37,10 +37,11 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
     protected static string TextOf(string name) { return Get<UnityEngine.UI.Text>(name).text; }
 
-    /// <summary>Starts a level from the menu and plays past the control selection and objective panel.</summary>
+    /// <summary>Starts a level from the menu and, once it has frozen 0.35 s in, plays past the control selection
+    /// and objective panel.</summary>
     protected void PlayLevel(int level = 1)
     {
         if (level > 1) _DataManager.Instance.LevelsUnlocked = level - 1;
-        Run("click PlayButton", "click Level" + level, "click SteerButton", "click ObjectivePlayButton");
+        Run("click PlayButton", "click Level" + level, "wait 0.5", "click SteerButton", "click ObjectivePlayButton");
     }
 }
