@@ -196,6 +196,26 @@ public static class Scenes
             checkpoints.checkPoints = points;
         }
 
+        // The world around the first level's road, before the cars, so that a civilian's sweep meets the
+        // sidewalk ahead first and a bus last.
+        var civilian = Obj("Civilian", null, new Vector3(10, 0, 50));
+        civilian.transform.rotation = Quaternion.Euler(0, -90, 0);
+        civilian.AddComponent<SWS.splineMove>();
+        civilian.AddComponent<Animation>();
+        civilian.AddComponent<AudioSource>().playOnAwake = false;
+        civilian.AddComponent<BoxCollider>();
+        civilian.AddComponent<_HumanManager>();
+        Obj("Sidewalk", null, new Vector3(5, 0, 50)).AddComponent<BoxCollider>();
+        var water = Obj("Water", null, new Vector3(0, 0, 500));
+        water.tag = "Water";
+        water.AddComponent<BoxCollider>();
+        water.AddComponent<Rigidbody>();
+        var parking = Obj("ParkingSpot", null, new Vector3(0, 0, 450)).AddComponent<ColorChanger>();
+        parking.gameObject.AddComponent<BoxCollider>();
+        parking.green = Obj("ParkingGreen", parking.transform, null, false);
+        parking.blue = Obj("ParkingBlue", parking.transform);
+        Obj("Billboard", null, new Vector3(0, 5, 80)).AddComponent<_CustomUtilities.CameraFacingBillboard>();
+
         var controller = Obj("Level").AddComponent<gameplayController>();
         controller.Levels = levels;
         controller.LevelPositions = starts;
@@ -229,25 +249,6 @@ public static class Scenes
             Button("NOSButton", car.transform, nos.StartNos);
             Button("ExplodeButton", car.transform, crash.Explode);
         }
-
-        // The world around the first level's road.
-        var civilian = Obj("Civilian", null, new Vector3(10, 0, 50));
-        civilian.transform.rotation = Quaternion.Euler(0, -90, 0);
-        civilian.AddComponent<SWS.splineMove>();
-        civilian.AddComponent<Animation>();
-        civilian.AddComponent<AudioSource>().playOnAwake = false;
-        civilian.AddComponent<BoxCollider>();
-        civilian.AddComponent<_HumanManager>();
-        Obj("Sidewalk", null, new Vector3(5, 0, 50)).AddComponent<BoxCollider>();
-        var water = Obj("Water", null, new Vector3(0, 0, 500));
-        water.tag = "Water";
-        water.AddComponent<BoxCollider>();
-        water.AddComponent<Rigidbody>();
-        var parking = Obj("ParkingSpot", null, new Vector3(0, 0, 450)).AddComponent<ColorChanger>();
-        parking.gameObject.AddComponent<BoxCollider>();
-        parking.green = Obj("ParkingGreen", parking.transform, null, false);
-        parking.blue = Obj("ParkingBlue", parking.transform);
-        Obj("Billboard", null, new Vector3(0, 5, 80)).AddComponent<_CustomUtilities.CameraFacingBillboard>();
 
         // The interface.
         var ui = Obj("UI").AddComponent<_UIController>();
