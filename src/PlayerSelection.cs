@@ -236,6 +236,7 @@ public class PlayerSelection : MonoBehaviour
         _DataManager.Instance.CurrentCarNo = currentMaterial;
 
         Debug.Log("car pref Selected : " + _DataManager.Instance.CurrentCarNo);
+        SpecsPannelShow();
     }
 
 

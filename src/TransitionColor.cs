@@ -119,7 +119,7 @@ public class TransitionColor : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop:
-                    t_ = 0f;
+                    t_ = (dir_ == 1 ? 0f : currentParam_.duration);
                     target = dir_ == 1 ? from : to;
 
                     completeAction.Invoke();

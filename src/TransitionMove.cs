@@ -84,7 +84,7 @@ public class TransitionMove : BaseTween
                     }
                     break;
                 case TweenType.Loop :
-                    t_ = 0f;
+                    t_ = (dir_ == 1 ? 0f : currentParam_.duration);
                     rectTransform_.anchoredPosition = dir_ == 1 ? from : to;
 
                     completeAction.Invoke();

@@ -75,7 +75,7 @@ public class TransitionRotate : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop :
-                    t_ = 0f;
+                    t_ = (dir_ == 1 ? 0f : currentParam_.duration);
                     transform_.eulerAngles = (dir_ == 1 ? Vector3.forward * from : Vector3.forward * to);
 
                     completeAction.Invoke();

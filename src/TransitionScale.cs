@@ -76,7 +76,7 @@ public class TransitionScale : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop :
-                    t_ = 0f;
+                    t_ = (dir_ == 1 ? 0f : currentParam_.duration);
                     transform_.localScale = dir_ == 1 ? from : to;
 
                     completeAction.Invoke();

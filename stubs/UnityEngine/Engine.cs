@@ -303,7 +303,7 @@ namespace UnityEngine
                 if (t.Namespace != null && t.Namespace.StartsWith("UnityEngine")) continue;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
                     var ft = f.FieldType;
                     var v = f.GetValue(o);
                     if (v == null)
