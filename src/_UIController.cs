@@ -104,7 +104,7 @@ public class _UIController : MonoBehaviour
     public void Reset_PR()
     {
         // Grants at least one minute, so a run that failed on time does not end again at once.
-        if (gameplayController.minutes <= 0) { gameplayController.minutes++; }
+        if (gameplayController.minutes <= 0) { gameplayController.minutes = 1; }
         gameplayController.timeController = true;
         Vector3 tempSpeed = rpm.GetComponent<Rigidbody>().velocity;
         rpm.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);

@@ -120,7 +120,6 @@ public class gameplayController : MonoBehaviour {
     public void waitt()
     {
         StartTimer();
-        Timer();
     }
 
    /// <summary>
