@@ -56,7 +56,6 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             frame++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
             Input.NextFrame();
@@ -266,7 +265,7 @@ namespace UnityEngine
 
         internal static void Cancel(MonoBehaviour owner, string method)
         {
-            foreach (var i in invokes) if (i.owner == owner && (method == null || i.method == method)) i.done = true;
+            foreach (var i in invokes) if (i.owner == owner && i.method == method) i.done = true;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
