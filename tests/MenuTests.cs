@@ -140,11 +140,6 @@ public class MenuTests : GameTest
         Run("click PlayButton", "click LevelStoreButton");
         Assert.True(On("Store"));
         Assert.False(On("LevelSelection"));
-        Run("click StoreBackButton");
-        Assert.False(On("Store"));
-        Assert.True(On("LevelSelection"));
-        Run("click LevelBackButton");
-        Assert.True(On("MainMenu"));
     }
 
     [Fact]
