@@ -326,22 +326,28 @@ public class MenuTests : GameTest
     [Fact]
     public void DailyBonus_SameDayNone_EachLaterDayTheNextBonus_UntilAllFiveGiven()
     {
-        Reload();
-        Assert.False(On("BonusPanel"));
-        for (int day = 1; day <= 5; day++)
+        var path = Path.GetTempFileName();
+        try
         {
-            Yesterday();
-            Reload();
-            Assert.True(On("BonusPanel"));
-            for (int i = 1; i <= 5; i++) Assert.Equal(i == day, Can("Bonus" + i));
-            Run("click Bonus" + day, "click CloseBonusButton");
-            Assert.Equal(50 * day * (day + 1), Coins);
+            Program.Start(path);
+            Assert.False(On("BonusPanel"));
+            for (int day = 1; day <= 5; day++)
+            {
+                Yesterday();
+                PlayerPrefs.Save();
+                Program.Start(path); // a fresh start: the click comes with no frame between
+                Assert.True(On("BonusPanel"));
+                for (int i = 1; i <= 5; i++) Assert.Equal(i == day, Can("Bonus" + i));
+                Run("click Bonus" + day, "click CloseBonusButton");
+                Assert.Equal(50 * day * (day + 1), Coins);
+                Reload();
+                Assert.False(On("BonusPanel"));
+            }
+            Yesterday(3);
             Reload();
             Assert.False(On("BonusPanel"));
         }
-        Yesterday(3);
-        Reload();
-        Assert.False(On("BonusPanel"));
+        finally { File.Delete(path); }
     }
 
     [Fact]

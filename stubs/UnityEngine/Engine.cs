@@ -59,7 +59,9 @@ namespace UnityEngine
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
             Input.NextFrame();
-            foreach (var b in Running()) if (!b.m_Started && b.m_OnEnableCalled) { b.m_Started = true; Call(b, "Start"); }
+            // Start also reaches the behaviours that a Start enables, before any Update.
+            for (var pending = Pending(); pending.Count > 0; pending = Pending())
+                foreach (var b in pending) if (!b.m_Started && b.m_OnEnableCalled) { b.m_Started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
             {
                 foreach (var b in Running()) if (b.m_Started && b.m_OnEnableCalled) Call(b, "FixedUpdate");
@@ -121,6 +123,7 @@ namespace UnityEngine
         }
 
         static List<Behaviour> Running() { return Objects(false).SelectMany(g => g.components).OfType<Behaviour>().ToList(); }
+        static List<Behaviour> Pending() { return Running().Where(b => !b.m_Started && b.m_OnEnableCalled).ToList(); }
 
         internal static MethodInfo FindMethod(Type type, string name)
         {
