@@ -209,7 +209,6 @@ public static class Scenes
         var water = Obj("Water", null, new Vector3(0, 0, 500));
         water.tag = "Water";
         water.AddComponent<BoxCollider>();
-        water.AddComponent<Rigidbody>();
         var parking = Obj("ParkingSpot", null, new Vector3(0, 0, 450)).AddComponent<ColorChanger>();
         parking.gameObject.AddComponent<BoxCollider>();
         parking.green = Obj("ParkingGreen", parking.transform, null, false);

@@ -56,8 +56,8 @@ public class CollisionEx : MonoBehaviour
         Debug.Log("trigger tag: " + coll.tag);
         if (coll.CompareTag("Water"))
         {
-            // Making the entering body kinematic stops its physics in the water.
-            coll.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+            // Making the entering body, this car's, kinematic stops its physics in the water.
+            GetComponent<Rigidbody>().isKinematic = true;
         }
     
     }

@@ -299,12 +299,15 @@ public class GameplayTests : GameTest
     public void Job24_WaterAndExplosion()
     {
         PlayLevel();
-        Run("enter Water");
-        Assert.True(Get<Rigidbody>("Water").isKinematic);
+        Run("drive 20", "enter Water");
+        Assert.True(Get<Rigidbody>("Car1").isKinematic);
+        var inWater = Find("Car1").transform.position;
+        Run("wait 0.5");
+        Assert.Equal(inWater, Find("Car1").transform.position);
         Run("click ExplodeButton");
         Assert.True(Get<ParticleSystem>("Explosion").isPlaying);
         Assert.Equal("explosion", Get<AudioSource>("Car1").lastOneShot.name);
-        Assert.Equal(new Vector3(0, 20, -20), Find("HeliCamera(Clone)").transform.position);
+        Assert.Equal(inWater + new Vector3(0, 20, -20), Find("HeliCamera(Clone)").transform.position);
         Run("wait 0.5");
         Assert.True(Shown("Car1"));
         Run("wait 0.2");
