@@ -8,10 +8,12 @@ public class CheckPointManager : MonoBehaviour {
     public void NextCheckPoint()
     {
         // counter starts at 1, so the first call activates checkPoints[2] and enables the collider
-        // on checkPoints[1].
+        // on checkPoints[1]. Past the end of the array there is nothing left to show or arm.
         counter++;
-        checkPoints[counter].SetActive(true);
-        checkPoints[counter - 1].GetComponent<BoxCollider>().enabled = true;
+        if (counter < checkPoints.Length)
+            checkPoints[counter].SetActive(true);
+        if (counter <= checkPoints.Length)
+            checkPoints[counter - 1].GetComponent<BoxCollider>().enabled = true;
     }
 
 }

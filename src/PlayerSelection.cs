@@ -97,6 +97,8 @@ public class PlayerSelection : MonoBehaviour
             nextButton.gameObject.SetActive(false);
             return;
         }
+        // Stepping on from the first car makes Previous usable again.
+        previousButton.gameObject.SetActive(true);
 
         // A Music value of 0 is treated as sound on.
         if (PlayerPrefs.GetInt("Music") == 0)
@@ -173,8 +175,8 @@ public class PlayerSelection : MonoBehaviour
         else
         {
             PlayButton.gameObject.SetActive(false);
-            // "c" formats the price with the current culture's currency symbol.
-            PriceText.text = UnicornPrice[currentMaterial].ToString("c");
+            // The price is in coins, shown as a plain number.
+            PriceText.text = UnicornPrice[currentMaterial].ToString();
             BuyPanel.SetActive(true);
 
         }

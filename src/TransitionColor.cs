@@ -125,7 +125,7 @@ public class TransitionColor : BaseTween
                     completeAction.Invoke();
                     break;
                 case TweenType.PingPong:
-                    t_ = (dir_ == 1 ? duration : 0f);
+                    t_ = (dir_ == 1 ? currentParam_.duration : 0f);
                     dir_ *= -1;
 
                     completeAction.Invoke();

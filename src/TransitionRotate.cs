@@ -88,7 +88,7 @@ public class TransitionRotate : BaseTween
                     }
                     break;
                 case TweenType.PingPong:
-                    t_ = (dir_ == 1 ? duration : 0f);
+                    t_ = (dir_ == 1 ? currentParam_.duration : 0f);
                     dir_ *= -1;
 
                     completeAction.Invoke();

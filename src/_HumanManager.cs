@@ -53,6 +53,8 @@ public class _HumanManager : MonoBehaviour {
 
 				anim.Play ("idle");
 
+				// A bus or truck ahead wins over the colliders found after it.
+				break;
 			}
 
 			else {

@@ -152,6 +152,8 @@ public class _UIController : MonoBehaviour
             Debug.Log("PASSED IN :" + PersistentSingleton<_EventManager>.Instance._winCounter);
             PersistentSingleton<_EventManager>.Instance._winCounter = 0;
             // The rewards wait for the prompt: Rateus_Panel_Away runs the pass functionality.
+            // The game, and so the level timer, stays frozen while the prompt is open.
+            Time.timeScale = 0;
             rateUsPanel.SetActive(true);
             return;
         }
@@ -220,6 +222,8 @@ public class _UIController : MonoBehaviour
         {
             PersistentSingleton<_EventManager>.Instance._winCounter = 0;
             // The rewards wait for the prompt: Rateus_Panel_Away runs the fail functionality.
+            // The game, and so the level timer, stays frozen while the prompt is open.
+            Time.timeScale = 0;
             rateUsPanel.SetActive(true);
             return;
         }

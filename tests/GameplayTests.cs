@@ -124,6 +124,10 @@ public class GameplayTests : GameTest
         Assert.False(Shown("Flicker"));
         Run("drive 20", "wait 1");
         Assert.NotEqual(held, car.position);
+        var manager = Child("Levels", "Level1").GetComponent<CheckPointManager>();
+        manager.checkPoints = manager.checkPoints.Take(3).ToArray(); // the last checkpoint ends the array
+        Run("enter Checkpoint3");
+        Assert.False(Shown("Checkpoint3"));
     }
 
     [Fact]
@@ -178,6 +182,7 @@ public class GameplayTests : GameTest
         Assert.True(Shown("RateUsPanel"));
         Assert.False(Shown("LevelPassPanel"));
         Assert.Equal(500, Coins);
+        Run("wait 80"); // the prompt's time is not the level's
         Run("click LaterButton");
         Assert.False(Shown("RateUsPanel"));
         Assert.True(Shown("LevelPassPanel"));
@@ -285,6 +290,7 @@ public class GameplayTests : GameTest
     public void Job23_Civilians()
     {
         PlayLevel();
+        new GameObject("Curb").AddComponent<BoxCollider>().transform.position = new Vector3(4, 0, 50); // swept after the bus
         Run("wait 0.1");
         Assert.Equal(1f, Get<SWS.splineMove>("Civilian").speed);
         Assert.Equal("walk", Get<Animation>("Civilian").playing);

@@ -56,7 +56,7 @@ public class MenuTests : GameTest
         Run("click NextButton", "wait 1");
         Assert.Equal(Left, Pos("ShowroomCar1"));
         Assert.Equal(Vector3.zero, Pos("ShowroomCar2"));
-        Assert.Equal(3000.ToString("c"), TextOf("PriceText"));
+        Assert.Equal("3000", TextOf("PriceText"));
         Assert.Equal(new[] { 0.7f, 0.8f, 0.6f, 0.9f }, Bars());
         Assert.True(On("BuyPanel"));
         Assert.False(On("PlayButton"));
@@ -69,7 +69,7 @@ public class MenuTests : GameTest
         Assert.True(On("PlayButton"));
         Run("click Car3Button", "wait 1");
         Assert.Equal(new[] { Left, Left, Vector3.zero }, new[] { Pos("ShowroomCar1"), Pos("ShowroomCar2"), Pos("ShowroomCar3") });
-        Assert.Equal(6000.ToString("c"), TextOf("PriceText"));
+        Assert.Equal("6000", TextOf("PriceText"));
         Assert.False(On("PlayButton"));
         Assert.Equal(2, _DataManager.Instance.CurrentCarNo);
         Assert.Equal(new[] { 0.8f, 0.8f, 0.9f, 0.8f }, Bars());
@@ -240,6 +240,8 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { Vector3.zero, Right, Right }, new[] { Pos("ShowroomCar1"), Pos("ShowroomCar2"), Pos("ShowroomCar3") });
         Assert.Equal(0, _DataManager.Instance.CurrentCarNo);
         Assert.Equal("Owned", TextOf("PriceText"));
+        Run("click NextButton");
+        Assert.True(On("PreviousButton"));
     }
 
     [Fact]
@@ -363,13 +365,14 @@ public class MenuTests : GameTest
             (Get<TransitionRotate>("LoadingIcon"), f => Quaternion.Angle(Find("LoadingIcon").transform.rotation, Quaternion.Euler(0, 0, 360 * f)) / 360),
             (Get<TransitionScale>("PlayButton"), f => Math.Abs((Find("PlayButton").transform.localScale.x - 1) / 0.1f - f)),
         };
+        // At a complete event: T at the end value "to", F at "from" (* for the turn, where both are the same rotation).
+        string At(Func<float, float> off) => off(1) < 1e-4f ? (off(0) < 1e-4f ? "*" : "T") : off(0) < 1e-4f ? "F" : "?";
         var bad = new List<string>();
         foreach (var (t, _) in tweens) t.oneTime = false;
         foreach (TweenType type in Enum.GetValues(typeof(TweenType)))
             foreach (EaseType ease in Enum.GetValues(typeof(EaseType)))
                 foreach (var forward in new[] { true, false })
                 {
-                    // At each complete event: T at the end value "to", F at "from" (* for the turn, where both are the same rotation).
                     string want = type == TweenType.Once ? (forward ? "T" : "F") : type == TweenType.Loop ? (forward ? "FF" : "TT") : (forward ? "TF" : "FT");
                     float mid = ease == EaseType.None ? .5f : ease == EaseType.EaseInQuad ? .25f : .75f;
                     var seen = tweens.Select(_ => "").ToArray();
@@ -381,7 +384,7 @@ public class MenuTests : GameTest
                         t.easing = ease;
                         UnityEvent complete = t.completeAction;
                         complete.RemoveAllListeners();
-                        complete.AddListener(() => seen[k] += off(1) < 1e-4f ? (off(0) < 1e-4f ? "*" : "T") : off(0) < 1e-4f ? "F" : "?");
+                        complete.AddListener(() => seen[k] += At(off));
                         t.start(forward);
                     }
                     Run("wait 0.5");
@@ -392,6 +395,22 @@ public class MenuTests : GameTest
                         if (seen[i].Length != want.Length || seen[i].Where((c, j) => c != '*' && c != want[j]).Any())
                             bad.Add($"{type} {ease} {(forward ? "forward" : "reverse")} #{i}: complete events {seen[i]}, expected {want}");
                 }
+        // A transitionParams entry's own duration times both passes of a PingPong.
+        var pong = tweens.Select(_ => "").ToArray();
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            int k = i;
+            var (t, off) = tweens[i];
+            t.type = TweenType.PingPong;
+            t.transitionParams = new[] { new TransitionParams { duration = 0.5f } };
+            UnityEvent complete = t.completeAction;
+            complete.RemoveAllListeners();
+            complete.AddListener(() => pong[k] += At(off));
+            t.start(true, 0);
+        }
+        Run("wait 1.1");
+        for (int i = 0; i < tweens.Length; i++)
+            if (pong[i].Length != 2 || pong[i].Where((c, j) => c != '*' && c != "TF"[j]).Any()) bad.Add($"PingPong with its own duration #{i}: complete events {pong[i]}, expected TF");
         Assert.True(bad.Count == 0, string.Join("\n", bad));
     }
 }
