@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Gameplay jobs 11 to 29 (scene Scene_Gameplay) and the rules they rest on.</summary>
+/// <summary>The gameplay (scene Scene_Gameplay) and the rules it rests on.</summary>
 public class GameplayTests : GameTest
 {
     public GameplayTests() { ReverseParkCheck.Score = ReverseParkCheck.TargetScore = 0; }
@@ -39,7 +39,7 @@ public class GameplayTests : GameTest
     void Restart() { Run("click FailRestartButton", "wait 0.5", "click SteerButton", "click ObjectivePlayButton"); }
 
     [Fact]
-    public void Job11_LevelStart()
+    public void LevelStart()
     {
         PlayerPrefs.SetInt("CoinsController", 3000);
         _DataManager.Instance.LevelsUnlocked = 2;
@@ -65,7 +65,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job12_Countdown()
+    public void Countdown()
     {
         PlayLevel();
         Run("wait 5.5");
@@ -87,7 +87,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job13_Hud()
+    public void Hud()
     {
         PlayLevel();
         Run("wait 6.5", "drive 20");
@@ -102,7 +102,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job14_Checkpoints()
+    public void Checkpoints()
     {
         PlayLevel();
         Run("wait 1.5");
@@ -131,7 +131,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job15_LevelPassed()
+    public void LevelPassed()
     {
         PlayLevel();
         Run("wait 6.5", "enter Checkpoint1", "enter Checkpoint2", "wait 6.5", "enter Checkpoint3", "enter Finish");
@@ -155,7 +155,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job16_LevelFailed()
+    public void LevelFailed()
     {
         PlayLevel();
         Fail();
@@ -171,7 +171,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job17_RateUs()
+    public void RateUs()
     {
         PlayLevel();
         Fail();
@@ -191,7 +191,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job18_PauseResume()
+    public void PauseResume()
     {
         PlayLevel();
         Run("wait 1");
@@ -215,7 +215,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job19_NextRestartMenu()
+    public void NextRestartMenu()
     {
         PlayLevel(9);
         Pass();
@@ -233,7 +233,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job20_Revive()
+    public void Revive()
     {
         PlayLevel();
         Run("wait 6.5", "drive 20", "wait 1");
@@ -257,7 +257,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job21_CameraChange()
+    public void CameraChange()
     {
         _DataManager.Instance.CurrentCarNo = 2;
         PlayLevel();
@@ -268,7 +268,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job22_Nos()
+    public void Nos()
     {
         PlayLevel();
         Run("wait 14.5");
@@ -287,7 +287,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job23_Civilians()
+    public void Civilians()
     {
         PlayLevel();
         new GameObject("Curb").AddComponent<BoxCollider>().transform.position = new Vector3(4, 0, 50); // swept after the bus
@@ -302,7 +302,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job24_WaterAndExplosion()
+    public void WaterAndExplosion()
     {
         PlayLevel();
         Run("drive 20", "enter Water");
@@ -323,7 +323,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job25_ParkingAndPrisoners()
+    public void ParkingAndPrisoners()
     {
         PlayLevel();
         Run("enter ParkingSpot");
@@ -336,7 +336,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job26_ResultScore()
+    public void ResultScore()
     {
         PlayLevel();
         Fail();
@@ -348,7 +348,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job27_Billboard()
+    public void Billboard()
     {
         PlayLevel();
         var camera = Find("MainCamera").transform;
@@ -359,7 +359,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job28_SceneManager()
+    public void SceneManager()
     {
         Run("click TapToStartButton", "wait 0.5", "key A");
         Assert.Equal("MyMenu", Engine.activeScene);
@@ -370,7 +370,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Job29_TimerActivatesObject()
+    public void TimerActivatesObject()
     {
         PlayLevel();
         Run("click HintButton", "wait 1.9");

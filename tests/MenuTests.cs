@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The menu jobs (PLAN.md 1 to 10), played through the example's commands.</summary>
+/// <summary>The menu (scene MyMenu), played through the example's commands.</summary>
 public class MenuTests : GameTest
 {
     static readonly Vector3 Away = new Vector3(0, 2000, 0), Left = new Vector3(-10, 0, 0), Right = new Vector3(10, 0, 0);
@@ -29,7 +29,7 @@ public class MenuTests : GameTest
     static void Paid(string id) => Object.FindObjectOfType<InAppPurchases>().ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(id, ProductType.Consumable))));
 
     [Fact]
-    public void Job01_MenuOpens()
+    public void MenuOpens()
     {
         _DataManager.Instance.Coins = 1200;
         PlayerPrefs.SetInt("CoinsController", 300);
@@ -47,7 +47,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job02_CarShowroom()
+    public void CarShowroom()
     {
         Run("wait 1");
         Assert.Equal(Vector3.zero, Pos("ShowroomCar1"));
@@ -76,7 +76,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job03_BuyCar_StaysOwnedAfterRestart()
+    public void BuyCar_StaysOwnedAfterRestart()
     {
         var path = Path.GetTempFileName();
         try
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job04_LevelSelection()
+    public void LevelSelection()
     {
         _DataManager.Instance.LevelsUnlocked = 2;
         Run("click PlayButton");
@@ -127,7 +127,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job05_Store_FromMenuAndLevelSelection()
+    public void Store_FromMenuAndLevelSelection()
     {
         Run("click StoreButton");
         Assert.True(On("Store"));
@@ -143,7 +143,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job06_InAppPurchases()
+    public void InAppPurchases_UnpaidGrantsNothing_PaidGrantsCoins()
     {
         Run("click RemoveAdsButton", "click StoreButton", "click SpeedBooster");
         foreach (var b in new[] { "Buy5000Coins", "Buy10000Coins", "Buy15000Coins", "BuyBusesButton", "BuyAllLevelsButton", "BuyRemoveAdsButton" }) Run("click " + b);
@@ -162,7 +162,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job07_DailyBonus()
+    public void DailyBonus()
     {
         Yesterday();
         Reload();
@@ -178,7 +178,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job08_Exit()
+    public void Exit()
     {
         Run("key Escape", "wait 0.5");
         Assert.Contains("ConsoliAds: interstitial shown (0)", log);
@@ -192,7 +192,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job09_MoreAppsAndRateUs_OpenStoreLinks()
+    public void MoreAppsAndRateUs_OpenStoreLinks()
     {
         Run("click MoreAppsButton", "click RateUsButton");
         Assert.Equal(new[] { "Application.OpenURL: market://search?q=Calvetec", "Application.OpenURL: market://details?id=com.calvetec.high.school.gangster.bully.student" },
@@ -200,7 +200,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Job10_TransitionsRunOnStart()
+    public void TransitionsRunOnStart()
     {
         var alpha = new List<float>(); var moved = new List<Vector2>(); var colours = new List<Color>(); var scales = new List<Vector3>();
         Get<TransitionAlpha>("Logo").completeAction.AddListener(() => alpha.Add(Get<Image>("Logo").color.a));
@@ -223,7 +223,7 @@ public class MenuTests : GameTest
         Assert.Single(alpha);
     }
 
-    // Rules, branches and error paths the jobs rest on.
+    // Rules, branches and error paths the menu rests on.
 
     [Fact]
     public void Showroom_NextStopsAtThirdCar_PreviousAtFirst()
