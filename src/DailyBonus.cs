@@ -92,9 +92,7 @@ public class DailyBonus : MonoBehaviour {
 
 	public string CheckDailyBonus()
 	{
-				string returnValue	=	null;
-		
-				return returnValue;
+		return null;
 	}
 
 

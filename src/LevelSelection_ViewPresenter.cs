@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 using System; // Required when using Event data.
 using UnityEngine.SceneManagement; // Required to use SceneManager commands.
 using UnityEngine.UI; // Required when using UI elements.
@@ -51,16 +52,16 @@ public class LevelSelection_ViewPresenter : MonoBehaviour
 
     public void Ok_Pressed_LockedLevel()
     {
-        DG.Tweening.ShortcutExtensions.DOMove(Level_Locked_Panel.transform, _sampleAwayPosition.position, 0.3f, false);
-        DG.Tweening.ShortcutExtensions.DOMove(Level_Selection_Panel.transform, _sampleCanvasPosition.position, 0.4f, false);
+        Level_Locked_Panel.transform.DOMove(_sampleAwayPosition.position, 0.3f, false);
+        Level_Selection_Panel.transform.DOMove(_sampleCanvasPosition.position, 0.4f, false);
     }
 
     void OkPressed_ObjectivePanel()
     {
         _SoundManager.Instance.Play_ButtonClick_Sound();
 
-        DG.Tweening.ShortcutExtensions.DOMove(Objective_Panel.transform, _sampleAwayPosition.position, 0.3f, false);
-        DG.Tweening.ShortcutExtensions.DOMove(Level_Selection_Panel.transform, _sampleCanvasPosition.position, 0.4f, false);
+        Objective_Panel.transform.DOMove(_sampleAwayPosition.position, 0.3f, false);
+        Level_Selection_Panel.transform.DOMove(_sampleCanvasPosition.position, 0.4f, false);
     }
 
     public void On_Back_Pressed()

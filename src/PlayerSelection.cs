@@ -78,7 +78,7 @@ public class PlayerSelection : MonoBehaviour
 
         if (isBuy[currentMaterial])
         {
-            PriceText.text = "Owned".ToString();
+            PriceText.text = "Owned";
             BuyPanel.SetActive(false);
         }
 

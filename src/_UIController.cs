@@ -106,7 +106,6 @@ public class _UIController : MonoBehaviour
         // Grants at least one minute, so a run that failed on time does not end again at once.
         if (gameplayController.minutes <= 0) { gameplayController.minutes = 1; }
         gameplayController.timeController = true;
-        Vector3 tempSpeed = rpm.GetComponent<Rigidbody>().velocity;
         rpm.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
         Vector3 tempPosition = rpm.resetPosition.transform.position;
         // Lifts the car 4 units above the reset point so it drops in rather than clipping into the

@@ -20,11 +20,9 @@ public class audios : MonoBehaviour
     public void StartNos()
     {
         NOS.gameObject.SetActive(true);
-        Vector3 velco = gameObject.GetComponent<Rigidbody>().velocity;
         // Doubles the current speed once, so 20 m/s becomes 40 m/s. The NOS visual hides again
         // after two seconds.
-        velco = velco * 2;
-        gameObject.GetComponent<Rigidbody>().velocity = velco;
+        gameObject.GetComponent<Rigidbody>().velocity *= 2;
         StartCoroutine("StopNOS");
 
     }

@@ -98,11 +98,9 @@ public static class Easing
     /// </summary>
     public static float EaseInQuad(float t, float b, float c, float d)
     {
-        float _c = c;
         t /= d;
-        float _t = t;
 
-        return _c * t * _t + b;
+        return c * t * t + b;
     }
 
     /// <summary>
@@ -110,11 +108,9 @@ public static class Easing
     /// </summary>
     public static float EaseOutQuad(float t, float b, float c, float d)
     {
-        float _c = -c;
         t /= d;
-        float _t = t;
 
-        return _c * t * (_t - 2) + b;
+        return -c * t * (t - 2) + b;
     }
 
 }

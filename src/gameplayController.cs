@@ -277,8 +277,8 @@ public class gameplayController : MonoBehaviour {
     {
         _UIController.Instance.mainUI_panel.LevelText.text = this.gameObject.name;
         // Splits the seconds total, e.g. 150 gives 02:30.
-        minutes = (int)(levelTimer / 60);
-        seconds = (int)(levelTimer % 60);
+        minutes = levelTimer / 60;
+        seconds = levelTimer % 60;
         TimerText.text = minutes.ToString("00") + ":" + seconds.ToString("00");
         timeController = true;
         InvokeRepeating("Timer", 0, 1);
