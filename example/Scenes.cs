@@ -316,7 +316,7 @@ public static class Scenes
         Button("PauseMenuButton", pause.transform, ui.Main_Menu);
 
         var rateUs = ui.rateUsPanel = ui.Rate_US_Panel = Obj("RateUsPanel", ui.transform, null, false);
-        var rating = rateUs.AddComponent<ratursScript>();
+        var rating = rateUs.AddComponent<rateUsScript>();
         rating.rateUsPanel = rateUs;
         rating.star = new Sprite("star");
         rating.FilledStar = new Sprite("filled star");

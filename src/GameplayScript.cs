@@ -6,7 +6,7 @@ public class GameplayScript : MonoBehaviour
 {
     public GameObject ResetPosition;
     public AudioClip CoinsSound;
-    AudioSource Coinsss;
+    AudioSource coinsAudioSource;
 
     private void Awake()
     {

@@ -5,7 +5,7 @@ using DG.Tweening;
 
 /// <summary>
 /// Car menu that slides cars between three points, shows stats and buys locked cars with coins.
-/// _Player, isBuy and UnicornPrice share the index currentMaterial and must cover every index used.
+/// _Player, isBuy and UnicornPrice share the index currentCar and must cover every index used.
 /// </summary>
 public class PlayerSelection : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class PlayerSelection : MonoBehaviour
 
     public GameObject[] _Player;
     public Material[] _Material;
-    int currentMaterial = 0;
+    int currentCar = 0;
     public Button PlayButton;
     public List<int> UnicornPrice;
     public Text PriceText;
@@ -76,14 +76,14 @@ public class PlayerSelection : MonoBehaviour
             isBuy = _DataManager.Instance.currentPlayer;
         }
 
-        if (isBuy[currentMaterial])
+        if (isBuy[currentCar])
         {
             PriceText.text = "Owned";
             BuyPanel.SetActive(false);
         }
 
         // Index 0 is the car that slides in first.
-        _Player[currentMaterial].transform.DOMove(Inner.position, 0.75f);
+        _Player[currentCar].transform.DOMove(Inner.position, 0.75f);
         SpecsPannelShow();
 
     }
@@ -92,7 +92,7 @@ public class PlayerSelection : MonoBehaviour
     {
 
         // Index 2 is the last car reachable with Next.
-        if (currentMaterial == 2)
+        if (currentCar == 2)
         {
             nextButton.gameObject.SetActive(false);
             return;
@@ -107,12 +107,12 @@ public class PlayerSelection : MonoBehaviour
         }
 
         // The outgoing tween must run before the index changes, or the wrong car leaves.
-        _Player[currentMaterial].transform.DOMove(OutLeft.position, 0.75f);
-        currentMaterial++;
+        _Player[currentCar].transform.DOMove(OutLeft.position, 0.75f);
+        currentCar++;
 
-        _Player[currentMaterial].transform.DOMove(Inner.position, 0.75f);
-        CharacterToBuy(currentMaterial);
-        _DataManager.Instance.CurrentCarNo = currentMaterial;
+        _Player[currentCar].transform.DOMove(Inner.position, 0.75f);
+        CharacterToBuy(currentCar);
+        _DataManager.Instance.CurrentCarNo = currentCar;
 
         Debug.Log("car pref Selected : " + _DataManager.Instance.CurrentCarNo);
         SpecsPannelShow();
@@ -121,7 +121,7 @@ public class PlayerSelection : MonoBehaviour
 
     public void Previous()
     {
-        if (currentMaterial == 0)
+        if (currentCar == 0)
         {
             previousButton.gameObject.SetActive(false);
             return;
@@ -130,16 +130,16 @@ public class PlayerSelection : MonoBehaviour
         nextButton.gameObject.SetActive(true);
 
 
-        _Player[currentMaterial].transform.DOMove(OutRight.position, 0.75f);
-        currentMaterial--;
+        _Player[currentCar].transform.DOMove(OutRight.position, 0.75f);
+        currentCar--;
 
         if (PlayerPrefs.GetInt("Music") == 0)
         {
             AudioManager.instance.PlayButtonSound();
         }
-        _Player[currentMaterial].transform.DOMove(Inner.position, 0.75f);
-        CharacterToBuy(currentMaterial);
-        _DataManager.Instance.CurrentCarNo = currentMaterial;
+        _Player[currentCar].transform.DOMove(Inner.position, 0.75f);
+        CharacterToBuy(currentCar);
+        _DataManager.Instance.CurrentCarNo = currentCar;
 
         Debug.Log("car pref Selected : " + _DataManager.Instance.CurrentCarNo);
         SpecsPannelShow();
@@ -176,7 +176,7 @@ public class PlayerSelection : MonoBehaviour
         {
             PlayButton.gameObject.SetActive(false);
             // The price is in coins, shown as a plain number.
-            PriceText.text = UnicornPrice[currentMaterial].ToString();
+            PriceText.text = UnicornPrice[currentCar].ToString();
             BuyPanel.SetActive(true);
 
         }
@@ -186,7 +186,7 @@ public class PlayerSelection : MonoBehaviour
     public void BuyPlayer()
     {
         // An owned car cannot be bought a second time.
-        if (isBuy[currentMaterial])
+        if (isBuy[currentCar])
         {
             return;
         }
@@ -195,16 +195,16 @@ public class PlayerSelection : MonoBehaviour
             AudioManager.instance.PlayButtonSound();
         }
         // Example: 500 coins and a price of 300 leaves 200.
-        if (PlayerPrefs.GetInt("CoinsController") >= UnicornPrice[currentMaterial])
+        if (PlayerPrefs.GetInt("CoinsController") >= UnicornPrice[currentCar])
         {
-            isBuy[currentMaterial] = true;
+            isBuy[currentCar] = true;
             // Ownership lives in the shared array. Only the coin balance is written to PlayerPrefs
             // here.
             _DataManager.Instance.currentPlayer = isBuy;
 
-            PlayerPrefs.SetInt("CoinsController", PlayerPrefs.GetInt("CoinsController") - UnicornPrice[currentMaterial]);
+            PlayerPrefs.SetInt("CoinsController", PlayerPrefs.GetInt("CoinsController") - UnicornPrice[currentCar]);
             ResetPrefs();
-            CharacterToBuy(currentMaterial);
+            CharacterToBuy(currentCar);
         }
 
         else
@@ -233,9 +233,9 @@ public class PlayerSelection : MonoBehaviour
                 _Player[i].transform.DOMove(OutLeft.position, 0.75f);
             }
         }
-        currentMaterial = CarVal;
-        CharacterToBuy(currentMaterial);
-        _DataManager.Instance.CurrentCarNo = currentMaterial;
+        currentCar = CarVal;
+        CharacterToBuy(currentCar);
+        _DataManager.Instance.CurrentCarNo = currentCar;
 
         Debug.Log("car pref Selected : " + _DataManager.Instance.CurrentCarNo);
         SpecsPannelShow();
@@ -250,7 +250,7 @@ public class PlayerSelection : MonoBehaviour
     {
 
         // Fill amounts run from 0 to 1. An index outside 0–3 leaves the bars as they were.
-        switch (currentMaterial)
+        switch (currentCar)
         {
             case 0:
                 Bar1.fillAmount = 0.6f;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-public class ratursScript : MonoBehaviour
+public class rateUsScript : MonoBehaviour
 {
 	public Sprite star;
 	public Sprite FilledStar;
